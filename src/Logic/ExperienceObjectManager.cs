@@ -1,0 +1,103 @@
+using System;
+using ElleLia.Core.Architecture.Data;
+using ElleLia.Core.Architecture.Logic;
+using ElleLia.Core.Statistics.Logic;
+using ElleLia.VF.Leveling.Experience.Data;
+using ElleLia.VF.Leveling.Logic;
+using UnityEngine;
+
+namespace ElleLia.VF.Leveling.Experience.Logic
+{
+    public class ExperienceObjectManager : LogicManager<IObjectContainer>, IExperienceObjectManager
+    {
+        private readonly ExperienceObjectConfigSO      _config;
+        private          ILevelingObjectManager        _levelingObjectManager;
+        private          IStatisticsObjectManager      _statisticsManager;
+        private          IExhaustibleStatistic         _experienceController; // Experience bar in UI
+        private          IStatistic                    _gainExperienceMultiplier;
+        private          uint                          _experienceToNextLevel;
+
+        public ExperienceObjectConfigSO Config => _config;
+        
+        public event Action OnExperienceUpdate;
+
+        public ExperienceObjectManager(IObjectContainer p_container,
+            ExperienceObjectConfigSO p_config) : base(p_container)
+        {
+            _config = p_config;
+        }
+
+        /// <summary>
+        /// Runs on every initialization. It clears the bar to 0 and restarts the threshold at
+        /// Delta.
+        /// </summary>
+        public void InitializeElement()
+        {
+            _levelingObjectManager =
+                Container.GetElement<ILevelingObjectManager>(true);
+            _statisticsManager =
+                Container.GetElement<IStatisticsObjectManager>(true);
+            _experienceController =
+                _statisticsManager.GetExhaustibleStatistic(_config.ExhaustibleStatisticID
+                    .GetUintID(), true);
+            _gainExperienceMultiplier = _statisticsManager.GetStatistic(_config.GainMultiplierStat.ElementID, true);
+            _experienceController.SetValue(0f);
+            _experienceToNextLevel = Config.Delta;
+        }
+
+        public void EnableElement()
+        {
+        }
+
+        public void DisableElement()
+        {
+        }
+
+        /// <summary>
+        /// Gained points are added to the stored value, then scaled, then rolled into as many
+        /// levels as they cover.
+        /// </summary>
+        public void AddExperience(uint p_experience)
+        {
+            // The argument is unsigned, so "<= 0" only rejects zero.
+            if (_levelingObjectManager.HasMaximumLevel() || p_experience <= 0)
+                return;
+            
+            // The stored float is truncated to a whole number.
+            var experience =
+                (uint)_experienceController.GetValue() + p_experience;
+
+            // Unity rounds halves to even. For example, stored 10 plus gain 5 at multiplier 1.5
+            // gives 22.5, which rounds to 22.
+            experience = (uint)Mathf.RoundToInt(experience * _gainExperienceMultiplier.GetValue(true, true));
+            // GetRequiredExperience must stay above zero, or this loop never ends.
+            while(experience >= _experienceToNextLevel)
+            {
+                _levelingObjectManager.AddLevel(1);
+                // The loop condition guarantees experience >= threshold, so the unsigned
+                // subtraction cannot wrap.
+                experience = (uint)Mathf.Max(0f, experience - _experienceToNextLevel);
+                _experienceToNextLevel = GetRequiredExperience();
+                UpdateValueController(experience);
+            }
+
+            // A zero remainder after a level-up was already written inside the loop.
+            if (experience > 0)
+                UpdateValueController(experience);
+        }
+
+        /// <summary>
+        /// After the first level the threshold is the bar's MaxValue, not Delta.
+        /// </summary>
+        public uint GetRequiredExperience()
+        {
+            return (uint)Mathf.Max(0f, (uint)_experienceController.MaxValue);
+        }
+        
+        private void UpdateValueController(float p_value)
+        {
+            _experienceController.SetValue(p_value);
+            OnExperienceUpdate?.Invoke();
+        }
+    }
+}

@@ -1,0 +1,71 @@
+using ElleLia.Core.Architecture.Data;
+using ElleLia.Core.Statistics.Logic;
+using ElleLia.Core.UI.Logic;
+using ElleLia.VF.Leveling.Experience.Data;
+using ElleLia.VF.Leveling.Experience.Logic;
+using ElleLia.VF.Leveling.Logic;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace ElleLia.VF.Leveling.Experience.Presentation
+{
+    /// <summary>
+    /// Shows current against required experience for the source container.
+    /// </summary>
+    public class
+        ExpBarUIController : PanelController
+    {
+        private readonly TMP_Text _expPointsText;
+        private readonly TMP_Text _maxExpPointsText;
+        private readonly Slider   _experienceSlider;
+        private          CanvasGroup _canvasGroup;
+
+        public ExpBarUIController(ref PanelControllerBaseData p_baseData) :
+            base(p_baseData)
+        {
+            _canvasGroup = p_baseData.Panel.GetComponent<CanvasGroup>();
+        }
+
+        public ExpBarUIController(ref PanelControllerBaseData p_baseData,
+            TMP_Text p_expPointsText, TMP_Text p_maxExpPointsText,
+            Slider p_experienceSlider) :
+            base(p_baseData)
+        {
+            _canvasGroup = p_baseData.Panel.GetComponent<CanvasGroup>();
+            _expPointsText = p_expPointsText;
+            _maxExpPointsText = p_maxExpPointsText;
+            _experienceSlider = p_experienceSlider;
+        }
+
+        protected override void OnInitializedPanel()
+        {
+            base.OnInitializedPanel();
+            // Subscribed once when the panel initializes. SubscribeEvents and UnsubscribeEvents do
+            // nothing here.
+            SourceContainer.GetElement<IExperienceObjectManager>(true).OnExperienceUpdate += UpdateExperience;
+            UpdateExperience();
+        }
+
+        protected override void SubscribeEvents()
+        {
+        }
+
+        protected override void UnsubscribeEvents()
+        {
+        }
+
+        private void UpdateExperience()
+        {
+            uint max = SourceContainer.GetElement<IExperienceObjectManager>(true).GetRequiredExperience();
+            // At the top level the current value shows as 0.
+            uint current = SourceContainer.GetElement<ILevelingObjectManager>(true).HasMaximumLevel() 
+                ? 0 : (uint)SourceContainer.GetElement<IStatisticsObjectManager>(true).GetExhaustibleStatistic(ExperienceSceneConfigSO.EXP_POINTS_STAT_ID, true).GetValue(); 
+
+            _maxExpPointsText.text = max.ToString();
+            _expPointsText.text = current.ToString();
+            // A zero maximum shows a full bar, which avoids division by zero.
+            _experienceSlider.value = Mathf.Clamp01(max > 0 ? (float)current / max : 1f);
+        }
+     }
+}
