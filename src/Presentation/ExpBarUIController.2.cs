@@ -13,7 +13,7 @@ namespace ElleLia.VF.Leveling.Experience.Presentation
     /// HUD panel showing experience progress and level; each UI element is optional and only
     /// updated when found on the second panel element.
     /// </summary>
-    public class ExpBarUIController : PanelController
+    public partial class ExpBarUIController : PanelController
     {
         private readonly ILevelingObjectManager _levelManager;
         
@@ -29,6 +29,7 @@ namespace ElleLia.VF.Leveling.Experience.Presentation
         
         public ExpBarUIController(ref PanelControllerBaseData p_baseData) : base(ref p_baseData)
         {
+            _canvasGroup = p_baseData.Panel.GetComponent<CanvasGroup>();
             _levelManager = SceneContainer.Project.Player.GetElement<ILevelingObjectManager>(true);
             
             _xpStat = SceneContainer.Project.Player.GetElement<IStatisticsObjectManager>(true).GetExhaustibleStatistic(new UintID(196612u), true);

@@ -13,7 +13,7 @@ namespace ElleLia.VF.Leveling.Experience.Presentation
     /// <summary>
     /// Shows current against required experience for the source container.
     /// </summary>
-    public class
+    public partial class
         ExpBarUIController : PanelController
     {
         private readonly TMP_Text _expPointsText;
@@ -21,18 +21,11 @@ namespace ElleLia.VF.Leveling.Experience.Presentation
         private readonly Slider   _experienceSlider;
         private          CanvasGroup _canvasGroup;
 
-        public ExpBarUIController(ref PanelControllerBaseData p_baseData) :
-            base(p_baseData)
-        {
-            _canvasGroup = p_baseData.Panel.GetComponent<CanvasGroup>();
-        }
-
         public ExpBarUIController(ref PanelControllerBaseData p_baseData,
             TMP_Text p_expPointsText, TMP_Text p_maxExpPointsText,
             Slider p_experienceSlider) :
-            base(p_baseData)
+            this(ref p_baseData)
         {
-            _canvasGroup = p_baseData.Panel.GetComponent<CanvasGroup>();
             _expPointsText = p_expPointsText;
             _maxExpPointsText = p_maxExpPointsText;
             _experienceSlider = p_experienceSlider;
@@ -57,6 +50,10 @@ namespace ElleLia.VF.Leveling.Experience.Presentation
 
         private void UpdateExperience()
         {
+            // A panel built from the base data only has none of these widgets.
+            if (_expPointsText == null)
+                return;
+
             uint max = SourceContainer.GetElement<IExperienceObjectManager>(true).GetRequiredExperience();
             // At the top level the current value shows as 0.
             uint current = SourceContainer.GetElement<ILevelingObjectManager>(true).HasMaximumLevel() 
