@@ -12,8 +12,8 @@ namespace ElleLia.VF.Leveling.Experience.Logic
         {
             var expObjectManager = p_playerContainer.GetElement<IExperienceObjectManager>(false);
             
-            // If the player has no experience manager, the node publishes its process and returns
-            // without adding anything.
+            // The node publishes its process either way; if the player has no experience manager,
+            // it returns without adding anything.
             if (expObjectManager == null)
             {
                 PublishOnProcess();
@@ -21,6 +21,7 @@ namespace ElleLia.VF.Leveling.Experience.Logic
             }
             
             expObjectManager.AddExperience(_experienceToAdd);
+            PublishOnProcess();
         }
         
         /// <summary>

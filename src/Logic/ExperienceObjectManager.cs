@@ -54,7 +54,7 @@ namespace ElleLia.VF.Leveling.Experience.Logic
         }
 
         /// <summary>
-        /// Gained points are added to the stored value, then scaled, then rolled into as many
+        /// Gained points are scaled, then added to the stored value, then rolled into as many
         /// levels as they cover.
         /// </summary>
         public void AddExperience(uint p_experience)
@@ -63,13 +63,11 @@ namespace ElleLia.VF.Leveling.Experience.Logic
             if (_levelingObjectManager.HasMaximumLevel() || p_experience <= 0)
                 return;
             
-            // The stored float is truncated to a whole number.
-            var experience =
-                (uint)_experienceController.GetValue() + p_experience;
-
+            // The stored float is truncated to a whole number; only the gain is scaled.
             // Unity rounds halves to even. For example, stored 10 plus gain 5 at multiplier 1.5
-            // gives 22.5, which rounds to 22.
-            experience = (uint)Mathf.RoundToInt(experience * _gainExperienceMultiplier.GetValue(true, true));
+            // gives 10 + 7.5, which rounds to 10 + 8 = 18.
+            var experience = (uint)_experienceController.GetValue() +
+                (uint)Mathf.RoundToInt(p_experience * _gainExperienceMultiplier.GetValue(true, true));
             // GetRequiredExperience must stay above zero, or this loop never ends.
             while(experience >= _experienceToNextLevel)
             {

@@ -34,18 +34,18 @@ namespace ElleLia.VF.Leveling.Experience.Presentation
         protected override void OnInitializedPanel()
         {
             base.OnInitializedPanel();
-            // Subscribed once when the panel initializes. SubscribeEvents and UnsubscribeEvents do
-            // nothing here.
-            SourceContainer.GetElement<IExperienceObjectManager>(true).OnExperienceUpdate += UpdateExperience;
+            // The first fill; later updates arrive while the panel is subscribed.
             UpdateExperience();
         }
 
         protected override void SubscribeEvents()
         {
+            SourceContainer.GetElement<IExperienceObjectManager>(true).OnExperienceUpdate += UpdateExperience;
         }
 
         protected override void UnsubscribeEvents()
         {
+            SourceContainer.GetElement<IExperienceObjectManager>(true).OnExperienceUpdate -= UpdateExperience;
         }
 
         private void UpdateExperience()
