@@ -109,14 +109,16 @@ namespace ElleLia.Core.Statistics.Logic
 
     public class Statistic(float p_value, float p_maxValue = float.MaxValue) : IStatistic, IExhaustibleStatistic
     {
+        private float _value = p_value;
+
         public float MaxValue => p_maxValue;
         public event Action OnValueUpdate;
-        public float GetValue() => p_value;
-        public float GetValue(bool p_withModifiers, bool p_clamped) => p_value;
+        public float GetValue() => _value;
+        public float GetValue(bool p_withModifiers, bool p_clamped) => _value;
 
-        public void SetValue(float p_newValue)
+        public void SetValue(float p_value)
         {
-            p_value = Math.Clamp(p_newValue, 0f, MaxValue);
+            _value = Math.Clamp(p_value, 0f, MaxValue);
             OnValueUpdate?.Invoke();
         }
     }

@@ -12,7 +12,6 @@ namespace UnityEngine
     public class Component
     {
         public GameObject gameObject { get; internal set; }
-        public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T[] GetComponents<T>() => gameObject.GetComponents<T>();
     }
 

@@ -18,11 +18,11 @@ namespace ElleLia.VF.Leveling.Logic
         }
 
         /// <summary>
-        /// Levels stop at the maximum level; OnLevelUp is raised only when the level rises.
+        /// Levels stop at the maximum level, where adding more does nothing.
         /// </summary>
         public void AddLevel(uint p_levels)
         {
-            if (HasMaximumLevel() || p_levels == 0)
+            if (HasMaximumLevel())
                 return;
 
             CurrentLevel = Math.Min(CurrentLevel + p_levels, _maximumLevel);
