@@ -1,7 +1,6 @@
 using ElleLia.Core.Architecture.Data;
 using ElleLia.Core.Statistics.Logic;
 using ElleLia.Core.UI.Logic;
-using ElleLia.VF.Leveling.Experience.Presentation;
 using ElleLia.VF.Leveling.Logic;
 using TMPro;
 using UnityEngine;
