@@ -1,6 +1,6 @@
-using ElleLia.Core.Architecture.Data;
 using ElleLia.Core.Statistics.Logic;
 using ElleLia.Core.UI.Logic;
+using ElleLia.VF.Leveling.Experience.Data;
 using ElleLia.VF.Leveling.Logic;
 using TMPro;
 using UnityEngine;
@@ -31,7 +31,7 @@ namespace ElleLia.VF.Leveling.Experience.Presentation
             _canvasGroup = p_baseData.Panel.GetComponent<CanvasGroup>();
             _levelManager = SceneContainer.Project.Player.GetElement<ILevelingObjectManager>(true);
             
-            _xpStat = SceneContainer.Project.Player.GetElement<IStatisticsObjectManager>(true).GetExhaustibleStatistic(new UintID(196612u), true);
+            _xpStat = SceneContainer.Project.Player.GetElement<IStatisticsObjectManager>(true).GetExhaustibleStatistic(ExperienceSceneConfigSO.EXP_POINTS_STAT_ID, true);
             _expSlider = PanelReferences.PanelElements[1].GetReference<Slider>("Slider");
             _expText = PanelReferences.PanelElements[1].GetReference<TextMeshProUGUI>("XP Text");
             _levelText = PanelReferences.PanelElements[1].GetReference<TextMeshProUGUI>("Level Text");
