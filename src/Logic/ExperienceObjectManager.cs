@@ -59,8 +59,7 @@ namespace ElleLia.VF.Leveling.Experience.Logic
         /// </summary>
         public void AddExperience(uint p_experience)
         {
-            // The argument is unsigned, so "<= 0" only rejects zero.
-            if (_levelingObjectManager.HasMaximumLevel() || p_experience <= 0)
+            if (_levelingObjectManager.HasMaximumLevel() || p_experience == 0)
                 return;
             
             // The stored float is truncated to a whole number; only the gain is scaled.
@@ -72,9 +71,7 @@ namespace ElleLia.VF.Leveling.Experience.Logic
             while(experience >= _experienceToNextLevel)
             {
                 _levelingObjectManager.AddLevel(1);
-                // The loop condition guarantees experience >= threshold, so the unsigned
-                // subtraction cannot wrap.
-                experience = (uint)Mathf.Max(0f, experience - _experienceToNextLevel);
+                experience -= _experienceToNextLevel;
                 _experienceToNextLevel = GetRequiredExperience();
                 UpdateValueController(experience);
             }
@@ -89,7 +86,7 @@ namespace ElleLia.VF.Leveling.Experience.Logic
         /// </summary>
         public uint GetRequiredExperience()
         {
-            return (uint)Mathf.Max(0f, (uint)_experienceController.MaxValue);
+            return (uint)_experienceController.MaxValue;
         }
         
         private void UpdateValueController(float p_value)
