@@ -33,7 +33,7 @@ namespace ElleLia.VF.Leveling.Experience.Logic
         IInitializeElement, ISwitchableElement
     {
         ExperienceObjectConfigSO   Config { get; }
-        event Action               OnExperienceUpdate; // on updated the value on the progress bar
+        event Action               OnExperienceUpdate; // the progress bar refreshes on it
         void                       AddExperience(uint p_experience);
         uint                       GetRequiredExperience();
     }

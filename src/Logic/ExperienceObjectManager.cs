@@ -13,7 +13,7 @@ namespace ElleLia.VF.Leveling.Experience.Logic
         private readonly ExperienceObjectConfigSO      _config;
         private          ILevelingObjectManager        _levelingObjectManager;
         private          IStatisticsObjectManager      _statisticsManager;
-        private          IExhaustibleStatistic         _experienceController; // Experience bar in UI
+        private          IExhaustibleStatistic         _experienceStatistic;
         private          IStatistic                    _gainExperienceMultiplier;
         private          uint                          _experienceToNextLevel;
 
@@ -37,11 +37,11 @@ namespace ElleLia.VF.Leveling.Experience.Logic
                 Container.GetElement<ILevelingObjectManager>(true);
             _statisticsManager =
                 Container.GetElement<IStatisticsObjectManager>(true);
-            _experienceController =
+            _experienceStatistic =
                 _statisticsManager.GetExhaustibleStatistic(_config.ExhaustibleStatisticID
                     .GetUintID(), true);
             _gainExperienceMultiplier = _statisticsManager.GetStatistic(_config.GainMultiplierStat.ElementID, true);
-            _experienceController.SetValue(0f);
+            _experienceStatistic.SetValue(0f);
             _experienceToNextLevel = Config.Delta;
         }
 
@@ -65,7 +65,7 @@ namespace ElleLia.VF.Leveling.Experience.Logic
             // The stored float is truncated to a whole number; only the gain is scaled.
             // Unity rounds halves to even. For example, stored 10 plus gain 5 at multiplier 1.5
             // gives 10 + 7.5, which rounds to 10 + 8 = 18.
-            var experience = (uint)_experienceController.GetValue() +
+            var experience = (uint)_experienceStatistic.GetValue() +
                 (uint)Mathf.RoundToInt(p_experience * _gainExperienceMultiplier.GetValue(true, true));
             // GetRequiredExperience must stay above zero, or this loop never ends.
             while(experience >= _experienceToNextLevel)
@@ -73,12 +73,12 @@ namespace ElleLia.VF.Leveling.Experience.Logic
                 _levelingObjectManager.AddLevel(1);
                 experience -= _experienceToNextLevel;
                 _experienceToNextLevel = GetRequiredExperience();
-                UpdateValueController(experience);
+                UpdateExperienceStatistic(experience);
             }
 
             // A zero remainder after a level-up was already written inside the loop.
             if (experience > 0)
-                UpdateValueController(experience);
+                UpdateExperienceStatistic(experience);
         }
 
         /// <summary>
@@ -86,12 +86,12 @@ namespace ElleLia.VF.Leveling.Experience.Logic
         /// </summary>
         public uint GetRequiredExperience()
         {
-            return (uint)_experienceController.MaxValue;
+            return (uint)_experienceStatistic.MaxValue;
         }
         
-        private void UpdateValueController(float p_value)
+        private void UpdateExperienceStatistic(float p_value)
         {
-            _experienceController.SetValue(p_value);
+            _experienceStatistic.SetValue(p_value);
             OnExperienceUpdate?.Invoke();
         }
     }
