@@ -1,4 +1,4 @@
-// The start: does Unity's part (builds the player object and the scene, opens the exp bar), then
+// Does Unity's part (builds the player object and the scene, opens the exp bar), then
 // runs the quest node once for each amount on the command line and prints the bar.
 using System;
 using ElleLia.Core.Architecture.Data;
